@@ -1,0 +1,9 @@
+using System.Web.Mvc;
+
+namespace Kodlarim.Areas.Panel.Controllers
+{
+    [Authorize(Roles = "Admin")]
+    public class AdminController : Controller
+    {
+    }
+}
