@@ -101,8 +101,8 @@ namespace Kodlarim.Controllers
             var lastCommentedPosts = _db.Comment
                 .Include("Post")
                 .Where(c => c.Post.StatusId == 1 && c.StatusId == 1)
-                .OrderByDescending(c => c.PostedDateTime)
                 .GroupBy(c => c.Post)
+                .OrderByDescending(comments => comments.Max(c => c.PostedDateTime))
                 .Select(comments => comments.Key)
                 .Take(5)
                 .ToList();
@@ -118,8 +118,9 @@ namespace Kodlarim.Controllers
         {
             var mostCommentedPosts = _db.Comment
                 .Include("Post").Where(c => c.Post.StatusId == 1)
-                .OrderByDescending(c => c.PostedDateTime)
-                .Select(c => c.Post)
+                .GroupBy(c => c.Post)
+                .OrderByDescending(comments => comments.Count())
+                .Select(comments => comments.Key)
                 .Take(5)
                 .ToList();
 
