@@ -1,8 +1,8 @@
 #!/bin/bash
 cd "$(dirname "$0")"
 set -e
-dotnet restore src -v q
-dotnet build src -v q -clp:ErrorsOnly
+dotnet restore src
+dotnet build src
 gcc -shared -fPIC -o src/bin/SQLite.Interop.dll stubs/SQLite.Interop.c -lsqlite3
 [ -f src/App_Data/Kodlarim.db ] || sqlite3 src/App_Data/Kodlarim.db < src/App_Data/Kodlarim.sql
 trap 'kill $(jobs -p)' EXIT

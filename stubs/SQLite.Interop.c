@@ -1,5 +1,4 @@
-/* Stand-in for SQLite.Interop.dll, which System.Data.SQLite ships for Windows only: the interop and SQL functions
-   that the blog's queries call, over Debian's libsqlite3. */
+/* Stand-in for System.Data.SQLite's Windows-only SQLite.Interop.dll: the functions called, over Debian's libsqlite3. */
 #include <sqlite3.h>
 #include <string.h>
 
@@ -11,7 +10,6 @@ TEXT(sqlite3_column_decltype_interop, sqlite3_column_decltype)
 TEXT(sqlite3_column_text_interop, sqlite3_column_text)
 TEXT(sqlite3_bind_parameter_name_interop, sqlite3_bind_parameter_name)
 const char *sqlite3_errmsg_interop(sqlite3 *db, int *n) { return len(sqlite3_errmsg(db), n); }
-const char *interop_libversion(void) { return sqlite3_libversion(); }
 int sqlite3_close_interop(sqlite3 *db) { return sqlite3_close_v2(db); }
 int sqlite3_finalize_interop(sqlite3_stmt *s) { return sqlite3_finalize(s); }
 int sqlite3_reset_interop(sqlite3_stmt *s) { return sqlite3_reset(s); }

@@ -71,7 +71,7 @@ namespace Kodlarim.Controllers
 
         public ActionResult Search(string keyword)
         {
-            var result = _db.Post.Where(p => p.Title.Contains(keyword) || p.Text.Contains(keyword)).ToList();
+            var result = _db.Post.Where(p => p.StatusId == 1 && (p.Title.Contains(keyword) || p.Text.Contains(keyword))).ToList();
 
             return View(result);
         }
@@ -117,7 +117,7 @@ namespace Kodlarim.Controllers
         public ActionResult _MostCommented()
         {
             var mostCommentedPosts = _db.Comment
-                .Include("Post").Where(c => c.Post.StatusId == 1)
+                .Include("Post").Where(c => c.Post.StatusId == 1 && c.StatusId == 1)
                 .GroupBy(c => c.Post)
                 .OrderByDescending(comments => comments.Count())
                 .Select(comments => comments.Key)
@@ -132,13 +132,17 @@ namespace Kodlarim.Controllers
         #region Delete
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public PartialViewResult _DeleteComment(int commentId)
         {
             ViewBag.ErrorMessage = "Error deleting comment. Please try again later";
             var findCommet = _db.Comment.Find(commentId);
-            _db.Comment.Remove(findCommet);
-            _db.SaveChanges();
-            ViewBag.SuccessMessage = "Your comment has been deleted.";
+            if (findCommet != null && findCommet.ApplicationUser.Id == User.Identity.GetUserId())
+            {
+                _db.Comment.Remove(findCommet);
+                _db.SaveChanges();
+                ViewBag.SuccessMessage = "Your comment has been deleted.";
+            }
             return PartialView("_DeleteComment");
         }
 
@@ -201,7 +205,7 @@ namespace Kodlarim.Controllers
         public PartialViewResult _EditComment(int commentId, string commentText, string postedDateTime)
         {
             var comment = _db.Comment.Find(commentId);
-            if (comment != null)
+            if (comment != null && comment.ApplicationUser.Id == User.Identity.GetUserId())
             {
                 comment.Text = commentText.Trim();
                 var postId = int.Parse(Request.UrlReferrer.Segments[2].Replace("/", ""));
