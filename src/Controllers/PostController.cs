@@ -31,9 +31,9 @@ namespace Kodlarim.Controllers
 
         public ActionResult Index()
         {
-            var csharpposts = _db.Post.Where(p => p.StatusId == 1).OrderByDescending(p => p.PostedDate).ToList();
+            var posts = _db.Post.Where(p => p.StatusId == 1).OrderByDescending(p => p.PostedDate).ToList();
 
-            return View(csharpposts);
+            return View(posts);
         }
         #endregion
         #region Details
