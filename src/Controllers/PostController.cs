@@ -136,10 +136,10 @@ namespace Kodlarim.Controllers
         public PartialViewResult _DeleteComment(int commentId)
         {
             ViewBag.ErrorMessage = "Error deleting comment. Please try again later";
-            var findCommet = _db.Comment.Find(commentId);
-            if (findCommet != null && findCommet.ApplicationUser.Id == User.Identity.GetUserId())
+            var findComment = _db.Comment.Find(commentId);
+            if (findComment != null && findComment.ApplicationUser.Id == User.Identity.GetUserId())
             {
-                _db.Comment.Remove(findCommet);
+                _db.Comment.Remove(findComment);
                 _db.SaveChanges();
                 ViewBag.SuccessMessage = "Your comment has been deleted.";
             }
